@@ -1,0 +1,51 @@
+using System;
+using System.Windows.Forms;
+
+namespace dravoVel
+{
+  static class Program
+  {
+    /// <summary>
+    /// 应用程序的主入口点。
+    /// </summary>
+    [STAThread]
+    static void Main(System.String[] args)
+    {
+      // Only the first argument is checked; "/SAY" with no following text makes args[1] throw
+      // IndexOutOfRangeException outside any catch.
+      if( args.Length > 0 && System.String.Empty != args[0] )
+      {
+        CSound.WriteLog( "启动dravoVel:" + args[0] );
+        // The switch compares the upper-cased argument, so "/say" matches "/SAY".
+        switch ( args[0].ToUpper() )
+        {
+          case "/SAY":
+            Start(strMasage:args[1]);
+          break;
+          case "/p":
+            break;
+        }
+      }
+      else
+      {
+        MessageBox.Show("缺少必须的参数:/SAY阅读内容。/P name 指定阅读者");
+      }
+    }
+
+    /// <summary>
+    /// Any failure while building the voice or speaking is logged rather than shown.
+    /// </summary>
+    private static void Start(System.String strMasage)
+    {
+      try
+      {
+        CSound f = new CSound();
+        f.Play(strMasage);
+      }
+      catch (Exception e)
+      {
+        CSound.WriteLog(e.Message + e.StackTrace + "  遇到异常汇报");
+      }
+    }
+  }
+}
