@@ -11,9 +11,7 @@ namespace dravoVel
     [STAThread]
     static void Main(System.String[] args)
     {
-      // Only the first argument is checked; "/SAY" with no following text makes args[1] throw
-      // IndexOutOfRangeException outside any catch.
-      if( args.Length > 0 && System.String.Empty != args[0] )
+      if( args.Length > 1 && System.String.Empty != args[0] )
       {
         CSound.WriteLog( "启动dravoVel:" + args[0] );
         // The switch compares the upper-cased argument, so "/say" matches "/SAY".
