@@ -20,7 +20,9 @@ namespace dravoVel
           case "/SAY":
             Start(strMasage:args[1]);
           break;
-          case "/p":
+          case "/P":
+            Properties.Settings.Default.person = args[1];
+            Properties.Settings.Default.Save();
             break;
         }
       }
