@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace SpeechLib
 {
-  public enum SpeechVoiceSpeakFlags { SVSFDefault = 0, SVSFlagsAsync = 1, SVSFPurgeBeforeSpeak = 2 }
+  public enum SpeechVoiceSpeakFlags { SVSFlagsAsync = 1, SVSFPurgeBeforeSpeak = 2 }
 
   public interface ISpeechObjectToken
   {
@@ -57,9 +57,10 @@ namespace SpeechLib
     // only order the matches, so they are left unused here.
     public ISpeechObjectTokens GetVoices( string RequiredAttributes, string OptionalAttributes )
     {
+      string[][] pairs = RequiredAttributes.Split( new[] { ';' }, StringSplitOptions.RemoveEmptyEntries )
+        .Select( pair => pair.Split( new[] { '=' }, 2 ) ).ToArray();
       Tokens found = new Tokens();
-      found.AddRange( installed.Where( t => RequiredAttributes.Split( new[] { ';' }, StringSplitOptions.RemoveEmptyEntries )
-        .All( pair => t.GetAttribute( pair.Split( '=' )[0] ) == pair.Substring( pair.IndexOf( '=' ) + 1 ) ) ) );
+      found.AddRange( installed.Where( t => pairs.All( kv => t.GetAttribute( kv[0] ) == kv[1] ) ) );
       return found;
     }
 
