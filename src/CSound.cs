@@ -100,10 +100,9 @@ namespace dravoVel
       // An empty purge clears any queued or ongoing speech so the new text starts at once.
       vox.Speak( "",
           SpeechLib.SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak );
-      // Asynchronous speaking returns immediately, so the caller keeps running while the text is
-      // read.
+      // Speaking synchronously returns once the text is read, so the program doesn't end before it.
       vox.Speak( msg,
-                SpeechLib.SpeechVoiceSpeakFlags.SVSFlagsAsync );
+                SpeechLib.SpeechVoiceSpeakFlags.SVSFDefault );
     }
 
     public void Stop()

@@ -1,13 +1,16 @@
 // Stand-in for SAPI's SpeechLib COM interop, which these machines lack; it is no speech engine.
-// It holds two installed voices and "speaks" a text by writing one line to standard output.
+// It holds two installed voices and "speaks" a text by waiting a while, as reading takes time, then
+// writing one line to standard output; an asynchronous call reads on a background thread, which
+// ends with the process.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 
 namespace SpeechLib
 {
-  public enum SpeechVoiceSpeakFlags { SVSFlagsAsync = 1, SVSFPurgeBeforeSpeak = 2 }
+  public enum SpeechVoiceSpeakFlags { SVSFDefault = 0, SVSFlagsAsync = 1, SVSFPurgeBeforeSpeak = 2 }
 
   public interface ISpeechObjectToken
   {
@@ -66,8 +69,14 @@ namespace SpeechLib
 
     public int Speak( string Text, SpeechVoiceSpeakFlags Flags )
     {
-      if ( Text != "" )
-        Console.WriteLine( Voice.GetAttribute( "Name" ) + " (rate " + Rate + "): " + Text );
+      string line = Voice.GetAttribute( "Name" ) + " (rate " + Rate + "): " + Text;
+      ThreadStart read = () => { Thread.Sleep( 100 * Text.Length ); Console.WriteLine( line ); };
+      if ( Text == "" )
+        return 0;
+      if ( ( Flags & SpeechVoiceSpeakFlags.SVSFlagsAsync ) != 0 )
+        new Thread( read ) { IsBackground = true }.Start();
+      else
+        read();
       return 0;
     }
 
