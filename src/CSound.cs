@@ -76,8 +76,8 @@ namespace dravoVel
     {
       try
       {
-        // The log is appended in the system directory, which usually needs write rights; failures
-        // are rethrown to the caller.
+        // The log is appended in the system directory, which usually needs write rights; a failure
+        // to write it is ignored, so the program still runs.
         String path = System.Environment.SystemDirectory + @"\\dravoVellog.log";
         StreamWriter output = new StreamWriter(path, true, System.Text.Encoding.GetEncoding("GB2312"));
         output.WriteLine( strData );
@@ -87,7 +87,6 @@ namespace dravoVel
       }
       catch ( Exception )
       {
-        throw;
       }
     }
 

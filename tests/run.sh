@@ -11,6 +11,9 @@ log() { iconv -f GB2312 -t UTF-8 '\\dravoVellog.log'; }
 fresh; out=$(mono "$exe" /SAY 你好)
 check "/SAY speaks the text" '[ "$out" = "Microsoft Simplified Chinese (rate 3): 你好" ] && log | grep -qx "启动dravoVel:/SAY"'
 
+fresh; mkdir '\\dravoVellog.log'; out=$(mono "$exe" /SAY hello 2>&1)
+check "/SAY speaks when the log can't be written" '[ "$out" = "Microsoft Simplified Chinese (rate 3): hello" ]'
+
 fresh; out=$(timeout 120 xvfb-run -a bash -c 'mono "$0" /SAY & timeout 60 xdotool search --sync --name "^OK\$" >/dev/null || exit 9
   xdotool key Return; wait $!' "$exe"); rc=$?
 check "/SAY with no text shows the usage box" '[ $rc = 0 ] && [ -z "$out" ]'
