@@ -69,10 +69,10 @@ namespace SpeechLib
 
     public int Speak( string Text, SpeechVoiceSpeakFlags Flags )
     {
-      string line = Voice.GetAttribute( "Name" ) + " (rate " + Rate + "): " + Text;
-      ThreadStart read = () => { Thread.Sleep( 100 * Text.Length ); Console.WriteLine( line ); };
       if ( Text == "" )
         return 0;
+      string line = Voice.GetAttribute( "Name" ) + " (rate " + Rate + "): " + Text;
+      ThreadStart read = () => { Thread.Sleep( 100 * Text.Length ); Console.WriteLine( line ); };
       if ( ( Flags & SpeechVoiceSpeakFlags.SVSFlagsAsync ) != 0 )
         new Thread( read ) { IsBackground = true }.Start();
       else
