@@ -9,9 +9,9 @@ namespace dravoVel
     /// 应用程序的主入口点。
     /// </summary>
     [STAThread]
-    static void Main(System.String[] args)
+    static void Main(string[] args)
     {
-      if( args.Length > 1 && System.String.Empty != args[0] )
+      if( args.Length > 1 && string.Empty != args[0] )
       {
         CSound.WriteLog( "启动dravoVel:" + args[0] );
         // The switch compares the upper-cased argument, so "/say" matches "/SAY".
@@ -35,7 +35,7 @@ namespace dravoVel
     /// <summary>
     /// Any failure while building the voice or speaking is logged rather than shown.
     /// </summary>
-    private static void Start(System.String strMasage)
+    private static void Start(string strMasage)
     {
       try
       {
