@@ -33,8 +33,8 @@ namespace dravoVel
         {
           // Setting SayPerson also switches vox.Voice, so a saved name with no installed voice
           // throws here.
-          SayPerson = dravoVel.Properties.Settings.Default.person;
-          RateOfSpeech = dravoVel.Properties.Settings.Default.RateOfSpeech;
+          SayPerson = Properties.Settings.Default.person;
+          RateOfSpeech = Properties.Settings.Default.RateOfSpeech;
         }
         catch (Exception ee )
         {
@@ -78,8 +78,8 @@ namespace dravoVel
       {
         // The log is appended in the system directory, which usually needs write rights; a failure
         // to write it is ignored, so the program still runs.
-        String path = System.Environment.SystemDirectory + @"\\dravoVellog.log";
-        StreamWriter output = new StreamWriter(path, true, System.Text.Encoding.GetEncoding("GB2312"));
+        String path = Environment.SystemDirectory + @"\\dravoVellog.log";
+        StreamWriter output = new StreamWriter(path, true, Encoding.GetEncoding("GB2312"));
         output.WriteLine( strData );
         output.Flush();
         output.Close();
