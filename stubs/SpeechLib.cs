@@ -1,16 +1,13 @@
 // Stand-in for SAPI's SpeechLib COM interop, which these machines lack; it is no speech engine.
-// It holds two installed voices and "speaks" a text by waiting a while, as reading takes time, then
-// writing one line to standard output; an asynchronous call reads on a background thread, which
-// ends with the process.
+// It holds two installed voices and "speaks" a text by writing one line to standard output.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 
 namespace SpeechLib
 {
-  public enum SpeechVoiceSpeakFlags { SVSFDefault = 0, SVSFlagsAsync = 1, SVSFPurgeBeforeSpeak = 2 }
+  public enum SpeechVoiceSpeakFlags { SVSFDefault = 0, SVSFPurgeBeforeSpeak = 2 }
 
   public interface ISpeechObjectToken
   {
@@ -69,14 +66,8 @@ namespace SpeechLib
 
     public int Speak( string Text, SpeechVoiceSpeakFlags Flags )
     {
-      if ( Text == "" )
-        return 0;
-      string line = Voice.GetAttribute( "Name" ) + " (rate " + Rate + "): " + Text;
-      ThreadStart read = () => { Thread.Sleep( 100 * Text.Length ); Console.WriteLine( line ); };
-      if ( ( Flags & SpeechVoiceSpeakFlags.SVSFlagsAsync ) != 0 )
-        new Thread( read ) { IsBackground = true }.Start();
-      else
-        read();
+      if ( Text != "" )
+        Console.WriteLine( Voice.GetAttribute( "Name" ) + " (rate " + Rate + "): " + Text );
       return 0;
     }
 
